@@ -10,7 +10,6 @@ using System.Windows.Input;
 using CALRIVEX.Lib.RegistryAccess;
 using System.Security.Cryptography;
 using CALRIVEX.control.GUI.Setup.Properties;
-using LogOperation = CALRIVEX.Lib.Operation.LogOperation;
 using System.Diagnostics;
 
 

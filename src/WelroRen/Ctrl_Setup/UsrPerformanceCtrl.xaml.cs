@@ -1009,6 +1009,28 @@ namespace CALRIVEX.control.GUI.Setup
             return 30;
         }
 
+        /*****************************************************************/
+        //  関 数 名  ： opeSetH264ResListItems
+        //  機能概要  ： H264解像度コンボボックスに選択肢を設定する
+        //  備    考  ： 表示のたびに呼ばれるため、設定済みの場合は追加しない
+        /*****************************************************************/
+        private void opeSetH264ResListItems()
+        {
+            foreach (ComboBox cmb in new ComboBox[] { cmbH264Res_Split1, cmbH264Res_Split4, cmbH264Res_Split9, cmbH264Res_Split16 })
+            {
+                if (cmb.Items.Count == 0)
+                {
+                    foreach (string label in ClsRegAccess.SupposedResolutions.Keys)
+                    {
+                        if (label != "MIN" && label != "MAX")
+                        {
+                            cmb.Items.Add(label);
+                        }
+                    }
+                }
+            }
+        }
+
         private void opeSelectComboboxH264Res(ComboBox cmb, int res)
         {
             for (int i = 0; i < cmb.Items.Count; i++)

@@ -1,7 +1,5 @@
 using System.Windows;
 using System;
-using CALRIVEX.Lib.Common.Common;
-using CALRIVEX.control.GUI.MultiLanguage;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows.Resources;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using CALRIVEX.Lib.Common;
-using CALRIVEX.Lib.Common.ComConstant;
 
 namespace CALRIVEX.control.GUI.Setup
 {
