@@ -1052,7 +1052,7 @@ namespace CALRIVEX.control.GUI.Setup
                 }
 
                 // 存在しない場合は初期値の0
-                this.lRegAccess.setRegData("\\Monitor", "DecBufferNum", 1);
+                this.lRegAccess.setRegData("\\Monitor", "DecBufferNum", 0);
                 return 0;
 
             }
