@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SetupHost
+{
+    public partial class App : Application
+    {
+    }
+}
