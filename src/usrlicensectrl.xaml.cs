@@ -631,7 +631,7 @@ namespace CALRIVEX.control.GUI.Setup
       MiddleItemReleaseKey keyForm = null;
       try
       {
-        DataRow row = licTable.Rows[grid1.SelectedIndex];
+        DataRow row = ((DataRowView)grid1.SelectedItem).Row;
         string RegistKeyWp = (string)row["RegKey"];
 
         // 文字列分割
@@ -662,7 +662,7 @@ namespace CALRIVEX.control.GUI.Setup
 
       try
       {//画面にモデル名、バージョン、登録キーをセット
-        DataRow row = licTable.Rows[grid1.SelectedIndex];
+        DataRow row = ((DataRowView)grid1.SelectedItem).Row;
         row["RegKey"] = keyForm.txtRegistrationKey1.Text + "-" + keyForm.txtRegistrationKey2.Text + "-" + keyForm.txtRegistrationKey3.Text + "-" + keyForm.txtRegistrationKey4.Text;
         row["ModelName"] = keyForm.ModelName;
         row["RegNum"] = keyForm._RegistrationNo;
@@ -688,7 +688,7 @@ namespace CALRIVEX.control.GUI.Setup
       bool actFlag = (bool)dr.Row["ActFlag"];
       if (actFlag == false)
       {
-        licTable.Rows.RemoveAt(grid1.SelectedIndex);
+        licTable.Rows.Remove(dr.Row);
         btnModify.IsEnabled = false;
         btnDelete.IsEnabled = false;
       }

@@ -326,7 +326,7 @@ namespace CALRIVEX.control.GUI.Setup
 
                 //　レジストリにセット
                 lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\System", "Language", lLanguage);
-                ChgBeforeLanguge = lLanguage;
+                ChgBeforeLanguge = cmbLanguage.SelectedIndex;
                 _blnChgLanguageFlg = false;
 
                 try
@@ -1145,6 +1145,7 @@ namespace CALRIVEX.control.GUI.Setup
         /// <param name="e"></param>
         private void btnDownload_Click(object sender, RoutedEventArgs e)
         {
+            bool blnSwap = false;   //ファイル入れ替え中
 
             try
             {
@@ -1407,6 +1408,7 @@ namespace CALRIVEX.control.GUI.Setup
 
                 //ファイルの入れ替え
                 //新しいファイルを旧ファイルにリネーム
+                blnSwap = true;
                 File.Move(oldDmm_main, oldDmm_main_bak);
                 File.Move(new_main, oldDmm_main);
 
@@ -1460,7 +1462,29 @@ namespace CALRIVEX.control.GUI.Setup
             }
             catch
             {
+                //入れ替え途中のファイルを元に戻す
+                if (blnSwap)
+                {
+                    try
+                    {
+                        foreach (string res in new string[] { MAINRES, PBRES, RPRES, SPRES, SRRES, SETRES, MONRES, ARRES, CPRES, IPRES, LPRES, IMGRES, FIRERES, FACERES, FACEREGRES })
+                        {
+                            if (File.Exists(RESPATH + res + BAK))
+                            {
+                                File.Delete(RESPATH + res);
+                                File.Move(RESPATH + res + BAK, RESPATH + res);
+                            }
+                        }
+                    }
+                    catch
+                    { }
+                }
 
+                //ダウンロード失敗を表示する
+                lblDownload.Visibility = Visibility.Hidden;
+                msgDialog messagebBox = new msgDialog(iconSelect.Error, null, btnDownload.Content.ToString(), null, Properties.Resources.msg3126);
+                messagebBox.Owner = Window.GetWindow(this);
+                messagebBox.ShowDialog();
             }
         }
     }

@@ -1232,7 +1232,7 @@ namespace CALRIVEX.control.GUI.Setup
             MiddleItemReleaseKey dlgResult = null;
             try
             {
-                var rows = licTable.Rows[grid1.SelectedIndex];
+                var rows = ((DataRowView)grid1.SelectedItem).Row;
                 //選択した行の文字列を取得
                 string curActCode = (string)rows["RegKey"];
                 string[] arrTxt = curActCode.Split('-');
@@ -1260,7 +1260,7 @@ namespace CALRIVEX.control.GUI.Setup
             }
             try
             {
-                var rows = licTable.Rows[grid1.SelectedIndex];
+                var rows = ((DataRowView)grid1.SelectedItem).Row;
                 rows["RegKey"] = dlgResult.txtRegistrationKey1.Text
                     + "-" + dlgResult.txtRegistrationKey2.Text
                     + "-" + dlgResult.txtRegistrationKey3.Text
@@ -1285,7 +1285,7 @@ namespace CALRIVEX.control.GUI.Setup
             if (!actFlag)
             {
                 //有効になっていないライセンスの場合のみ
-                licTable.Rows.RemoveAt(grid1.SelectedIndex);
+                licTable.Rows.Remove(rows.Row);
                 btnModify.IsEnabled = false;
                 btnDelete.IsEnabled = false;
             }

@@ -423,6 +423,10 @@ namespace CALRIVEX.control.GUI.Setup
             _blnChgBuzzerTimeFlg = false;
             chgMap(ChgBeforeMap);
             _blnChgMapFlg = false;
+            chgPopup(ChgBeforePopup);
+            _blnChgPopupFlg = false;
+            chgPlaybackPreTime(ChgBeforePlaybackPreTime);
+            _blnChgPlaybackPreTimeFlg = false;
         }
 
         /// -----------------------------------------------------------------------------
