@@ -143,9 +143,8 @@ namespace CALRIVEX.control.GUI.Setup
         {
             get
             {
-                Boolean blnFlag = (this._blnChgImageSizeFlg || this._blnChgBorderColorFlg || blnFitModeFlg || blnPrivacyMaskFlg ||
+                return (this._blnChgImageSizeFlg || this._blnChgBorderColorFlg || blnFitModeFlg || blnPrivacyMaskFlg ||
                     blnSmoothFastPlayFlg || blnUseAsDecoderFlg || blnSmoothLiveFlg || blnTransIntervalModeFlg || blnDecBufferNumFlg || m_blnChgFisheyeDisplayFlg || this._blnChgH264ColorRangeModeFlg || this._blnChgHalftoneFlg);
-                return blnFlag;
             }
             set
             {
@@ -187,7 +186,7 @@ namespace CALRIVEX.control.GUI.Setup
                 if (PlaybackMax > 4)
                 {
                     String[] str = { "7", "9", "10", "13", "16" };
-                    for (Int32 i = 0; i < 5; i++)
+                    for (Int32 i = 0; i < str.Length; i++)
                     {
                         ComboBoxItem contentItem = new ComboBoxItem();
                         contentItem.Content = str[i];
@@ -263,20 +262,20 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegBorderColor()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
             if( this._blnChgBorderColorFlg )
             {
                 if( this.rdBtn_BorderColor_Black.IsChecked == true )
                 {
-                    loopImageSize = 1;
+                    intRegData = 1;
                 }
                 else if( this.rdBtn_BorderColor_White.IsChecked == true )
                 {
-                    loopImageSize = 2;
+                    intRegData = 2;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "BorderColor", loopImageSize);
-                this.ChgBeforeBorderColor = loopImageSize;
+                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "BorderColor", intRegData);
+                this.ChgBeforeBorderColor = intRegData;
 
                 //フラグをリセットする。
                 this._blnChgBorderColorFlg = false;
@@ -302,17 +301,17 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegFitMode()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if( this.blnFitModeFlg)
             {
                 if( this.chkFitMode.IsChecked == true )
                 {
-                    loopImageSize = 1;
+                    intRegData = 1;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "FitMode", loopImageSize );
-                this.ChgBeforeFitMode = ( loopImageSize == 1 );
+                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "FitMode", intRegData );
+                this.ChgBeforeFitMode = ( intRegData == 1 );
 
                 //フラグをリセットする。
                 this.blnFitModeFlg = false;
@@ -338,16 +337,16 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegPrivacyMask()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if( this.blnPrivacyMaskFlg )
             {
                 if( this.chkPrivacymask.IsChecked == true )
                 {
-                    loopImageSize = 1;
+                    intRegData = 1;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "PrivacyMask", loopImageSize );
+                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "PrivacyMask", intRegData );
                 this.ChgBeforePrivacyMask = ( this.chkPrivacymask.IsChecked == true ) ? true : false;
 
                 //フラグをリセットする。
@@ -374,22 +373,22 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegSmoothFastPlay()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if( this.blnSmoothFastPlayFlg )
             {
                 try
                 {
-                    loopImageSize = Int32.Parse( this.cmb_SmoothFastPlay.Text );
+                    intRegData = Int32.Parse( this.cmb_SmoothFastPlay.Text );
                 }
                 catch (Exception ex)
                 {
                     // エラー発生。
-                    loopImageSize = 0;
+                    intRegData = 0;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "SmoothFastPlayback", loopImageSize );
-                this.ChgBeforeSmoothFastPlayback = loopImageSize;
+                this.lRegAccess.setRegData( "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "SmoothFastPlayback", intRegData );
+                this.ChgBeforeSmoothFastPlayback = intRegData;
 
                 //フラグをリセットする。
                 this.blnSmoothFastPlayFlg = false;
@@ -415,22 +414,22 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegASR500SmoothLive()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if (this.blnSmoothLiveFlg)
             {
                 try
                 {
-                    loopImageSize = Int32.Parse(this.cmb_SmoothLiveASR500.Text);
+                    intRegData = Int32.Parse(this.cmb_SmoothLiveASR500.Text);
                 }
                 catch (Exception ex)
                 {
                     // エラー発生。
-                    loopImageSize = 0;
+                    intRegData = 0;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ASR500SmoothLive", loopImageSize);
-                this.ChgBeforeASR500SmoothLive = loopImageSize;
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ASR500SmoothLive", intRegData);
+                this.ChgBeforeASR500SmoothLive = intRegData;
 
                 //フラグをリセットする。
                 this.blnSmoothLiveFlg = false;
@@ -448,22 +447,22 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegDecBufferNum()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if (this.blnDecBufferNumFlg)
             {
                 try
                 {
-                    loopImageSize = Int32.Parse(this.cmb_DecBufferNum.Text);
+                    intRegData = Int32.Parse(this.cmb_DecBufferNum.Text);
                 }
                 catch (Exception ex)
                 {
                     // エラー発生。
-                    loopImageSize = 0;
+                    intRegData = 0;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DecBufferNum", loopImageSize);
-                this.ChgBeforeDecBufferNum = loopImageSize;
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DecBufferNum", intRegData);
+                this.ChgBeforeDecBufferNum = intRegData;
 
                 //フラグをリセットする。
                 this.blnDecBufferNumFlg = false;
@@ -507,16 +506,16 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegUseAsDecoder()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if (this.blnUseAsDecoderFlg)
             {
                 if (this.chkUseAsDecoder.IsChecked == true)
                 {
-                    loopImageSize = 1;
+                    intRegData = 1;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "UseAsDecoder", loopImageSize);
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "UseAsDecoder", intRegData);
                 this.ChgBeforeUseAsDecoder = (this.chkUseAsDecoder.IsChecked == true) ? true : false;
 
                 //フラグをリセットする。
@@ -543,16 +542,16 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegTransIntervalMode()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
 
             if (this.blnTransIntervalModeFlg)
             {
                 if (this.chkTransIntervalMode.IsChecked == true)
                 {
-                    loopImageSize = 1;
+                    intRegData = 1;
                 }
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "TransIntervalMode", loopImageSize);
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "TransIntervalMode", intRegData);
                 this.ChgBeforeTransIntervalMode = (this.chkTransIntervalMode.IsChecked == true) ? true : false;
 
                 //フラグをリセットする。
@@ -571,21 +570,21 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegH264ColorRangeMode()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
             if (this._blnChgH264ColorRangeModeFlg)
             {
                 if (this.chkFullRangeCorloMode.IsChecked == true)
                 {
-                    loopImageSize = 1;//フルフォーマット
+                    intRegData = 1;//フルフォーマット
                 }
                 else
                 {
-                    loopImageSize = 0;//CCIR中間位置
+                    intRegData = 0;//CCIR中間位置
                 }
 
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "H264ColorRangeMode", loopImageSize);
-                this.ChgBeforeH264ColorRangeMode = loopImageSize;
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "H264ColorRangeMode", intRegData);
+                this.ChgBeforeH264ColorRangeMode = intRegData;
 
                 //フラグをリセットする。
                 this._blnChgH264ColorRangeModeFlg = false;
@@ -604,21 +603,21 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void opeRegHalftone()
         {
-            Int32 loopImageSize = 0;
+            Int32 intRegData = 0;
             if (this._blnChgHalftoneFlg)
             {
                 if (this.chkHalftone.IsChecked == true)
                 {
-                    loopImageSize = 1;//ハーフトーン
+                    intRegData = 1;//ハーフトーン
                 }
                 else
                 {
-                    loopImageSize = 0;
+                    intRegData = 0;
                 }
 
                 //レジストリに書込みを行う。
-                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DigitalZoomMode", loopImageSize);
-                this.ChgBeforeHalftone = loopImageSize;
+                this.lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DigitalZoomMode", intRegData);
+                this.ChgBeforeHalftone = intRegData;
 
                 //フラグをリセットする。
                 this._blnChgHalftoneFlg = false;
@@ -679,63 +678,63 @@ namespace CALRIVEX.control.GUI.Setup
         /// <param name="e"></param>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            Int32 loopImageSize = 0;    // 汎用変数
-            Int32 loopImageSizeBorderColor = 0;
-            Int32 loopImageSizeFitMode = 0;
-            Int32 loopImageSizePrivacyMask = 0;
-            Int32 loopImageSizeSmoothFastPlayback = 0;
-            Int32 loopImageSizeASR500SmoothLive = 9;      // ASR500 デフォルトは中間
-            Int32 loopImageSizeUseAsDecoder = 0;
-            Int32 loopImageSizeTransIntervalMode = 0;
-            Int32 loopImageSizeDecBufferNumber = 0;
-            Int32 loopImageSizeDecFisheyeDisplay = 0;
-            Int32 loopImageSizeDecH264ColorRangeMode = 0;
-            Int32 loopImageSizeDecHalftone = 0;
+            Int32 intValue = 0;    // 汎用変数
+            Int32 intBorderColor = 0;
+            Int32 intFitMode = 0;
+            Int32 intPrivacyMask = 0;
+            Int32 intSmoothFastPlayback = 0;
+            Int32 intASR500SmoothLive = 9;      // ASR500 デフォルトは中間
+            Int32 intUseAsDecoder = 0;
+            Int32 intTransIntervalMode = 0;
+            Int32 intDecBufferNum = 0;
+            Int32 intFisheyeDisplay = 0;
+            Int32 intH264ColorRangeMode = 0;
+            Int32 intHalftone = 0;
 
             // ウィンドウ表示が表示場合のみ
             if (this.IsVisible)
             {
                 // 1.1.19.1
                 // 画像サイズで起動時の方式に誤りがあるため、一時的に修正
-                loopImageSize = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ImageSize",
+                intValue = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ImageSize",
                     0, 0, 2);
 
-                if (loopImageSize == 1)
+                if (intValue == 1)
                 {
                     // 強制的に固定サイズをレジストリに書き込む
-                    Int32 Aiterator = lRegAccess.getRegDataPos("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor\\Disp", "Width",
+                    Int32 intDispWidth = lRegAccess.getRegDataPos("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor\\Disp", "Width",
                         ClsRegAccess.Recommended_Res_Width);
 
-                    if (Aiterator == ClsRegAccess.Fix_16_9_Res_Width)
+                    if (intDispWidth == ClsRegAccess.Fix_16_9_Res_Width)
                     {
-                        loopImageSize = 2;
+                        intValue = 2;
                     }
                     else
                     {
-                        loopImageSize = 0;
+                        intValue = 0;
                     }
 
-                    lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ImageSize", loopImageSize);
+                    lRegAccess.setRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ImageSize", intValue);
                 }
 
                 // 後で判定用に変換前の情報として保持しておく。
-                this.ChgBeforeImageSize = loopImageSize;
+                this.ChgBeforeImageSize = intValue;
 
                 // 取得した情報を使用して、画像サイズ情報を変更する。
-                chgImageSize(loopImageSize);
+                chgImageSize(intValue);
 
                 // 表示設定 JPGメッセージ領域用の場合
-                loopImageSizeBorderColor = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "BorderColor",
+                intBorderColor = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "BorderColor",
                     0, 0, 2);
-                this.ChgBeforeBorderColor = loopImageSizeBorderColor;
+                this.ChgBeforeBorderColor = intBorderColor;
 
                 // 取得した情報を使用して、色情報を変更まする。
-                chgBorderColor(loopImageSizeBorderColor);
+                chgBorderColor(intBorderColor);
 
                 // Fitメニュー
-                loopImageSizeFitMode = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "FitMode",
+                intFitMode = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "FitMode",
                     0, 0, 1);
-                if (loopImageSizeFitMode == 1)
+                if (intFitMode == 1)
                 {
                     this.ChgBeforeFitMode = true;
                 }
@@ -747,9 +746,9 @@ namespace CALRIVEX.control.GUI.Setup
 
 
                 // PrivacyMask
-                loopImageSizePrivacyMask = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "PrivacyMask",
+                intPrivacyMask = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "PrivacyMask",
                     0, 0, 1);
-                if (loopImageSizePrivacyMask == 1)
+                if (intPrivacyMask == 1)
                 {
                     this.ChgBeforePrivacyMask = true;
                 }
@@ -763,61 +762,61 @@ namespace CALRIVEX.control.GUI.Setup
                 // 取得した情報を使用して、チェック情報を変更する。
                 try
                 {
-                    loopImageSizeSmoothFastPlayback = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "SmoothFastPlayback",
+                    intSmoothFastPlayback = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "SmoothFastPlayback",
                         0, 1, 16);
                 }
                 catch (Exception ex)
                 {
                     // エラー発生
-                    loopImageSizeSmoothFastPlayback = 0;
+                    intSmoothFastPlayback = 0;
                 }
 
                 // SmoothFastPlayback 表示リスト用データの中に含まれているか確認し、オプションを選択する。
                 // 検索結果に一致しない場合は、初期値0を使用する。
-                loopImageSizeSmoothFastPlayback = this.opeChkSmoothFastPlayItem(loopImageSizeSmoothFastPlayback);
+                intSmoothFastPlayback = this.opeChkSmoothFastPlayItem(intSmoothFastPlayback);
 
-                this.ChgBeforeSmoothFastPlayback = loopImageSizeSmoothFastPlayback;
+                this.ChgBeforeSmoothFastPlayback = intSmoothFastPlayback;
 
                 // ASR500 Smooth Live
                 try
                 {
-                    loopImageSizeASR500SmoothLive = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ASR500SmoothLive",
+                    intASR500SmoothLive = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "ASR500SmoothLive",
                         9, 0, 16);
                 }
                 catch (Exception ex)
                 {
                     // エラー発生
-                    loopImageSizeASR500SmoothLive = 0;
+                    intASR500SmoothLive = 0;
                 }
 
                 // ASR500 Smooth Live 表示リスト用データの中に含まれているか確認し、オプションを選択する。
                 // 検索結果に一致しない場合は、初期値9を使用する。
-                loopImageSizeASR500SmoothLive = this.opeChkASR500SmoothLiveItem(loopImageSizeASR500SmoothLive);
+                intASR500SmoothLive = this.opeChkASR500SmoothLiveItem(intASR500SmoothLive);
 
-                this.ChgBeforeASR500SmoothLive = loopImageSizeASR500SmoothLive;
+                this.ChgBeforeASR500SmoothLive = intASR500SmoothLive;
 
                 // DecBufferNum
                 try
                 {
-                    loopImageSizeDecBufferNumber = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DecBufferNum",
+                    intDecBufferNum = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DecBufferNum",
                         0, 0, 20);
                 }
                 catch (Exception ex)
                 {
                     // エラー発生
-                    loopImageSizeDecBufferNumber = 0;
+                    intDecBufferNum = 0;
                 }
 
                 // DecBufferNum 表示リスト用データの中に含まれているか確認し、オプションを選択する。
                 // 検索結果に一致しない場合は、初期値0を使用する。
-                loopImageSizeDecBufferNumber = this.opeChkDecBufferNumItem(loopImageSizeDecBufferNumber);
+                intDecBufferNum = this.opeChkDecBufferNumItem(intDecBufferNum);
 
-                this.ChgBeforeDecBufferNum = loopImageSizeDecBufferNumber;
+                this.ChgBeforeDecBufferNum = intDecBufferNum;
 
                 // UseAsDecoder
-                loopImageSizeUseAsDecoder = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "UseAsDecoder",
+                intUseAsDecoder = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "UseAsDecoder",
                     0, 0, 1);
-                if (loopImageSizeUseAsDecoder == 1)
+                if (intUseAsDecoder == 1)
                 {
                     this.ChgBeforeUseAsDecoder = true;
                 }
@@ -828,9 +827,9 @@ namespace CALRIVEX.control.GUI.Setup
                 chkUseAsDecoder.IsChecked = this.ChgBeforeUseAsDecoder;
 
                 // TransIntervalMode
-                loopImageSizeTransIntervalMode = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "TransIntervalMode",
+                intTransIntervalMode = lRegAccess.getRegData("SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "TransIntervalMode",
                     0, 0, 1);
-                if (loopImageSizeTransIntervalMode == 1)
+                if (intTransIntervalMode == 1)
                 {
                     this.ChgBeforeTransIntervalMode = true;
                 }
@@ -841,7 +840,7 @@ namespace CALRIVEX.control.GUI.Setup
                 chkTransIntervalMode.IsChecked = this.ChgBeforeTransIntervalMode;
 
                 // SmoothFastPlayback リスト選択
-                loopImageSize = 0;
+                intValue = 0;
                 try
                 {
                     // コンボボックスからリストを取得
@@ -850,9 +849,9 @@ namespace CALRIVEX.control.GUI.Setup
                         String str = ((ComboBoxItem)this.cmb_SmoothFastPlay.Items[i]).Content.ToString();
 
                         // 同じ場合は作成したリストのインデックスを設定する
-                        if (str.Equals(loopImageSizeSmoothFastPlayback.ToString()))
+                        if (str.Equals(intSmoothFastPlayback.ToString()))
                         {
-                            loopImageSize = i;
+                            intValue = i;
                             break;
                         }
                     }
@@ -860,14 +859,14 @@ namespace CALRIVEX.control.GUI.Setup
                 catch (Exception ex)
                 {
                     // コンボボックスからのデータ取得不良時は起動時チェックの読込処理を行わない
-                    loopImageSize = 0;
+                    intValue = 0;
                 }
 
                 // リストから該当の番号を設定する。
-                this.cmb_SmoothFastPlay.SelectedIndex = loopImageSize;
+                this.cmb_SmoothFastPlay.SelectedIndex = intValue;
 
                 // ASR500 Smooth Live リスト選択
-                loopImageSize = 0;
+                intValue = 0;
                 try
                 {
                     // コンボボックスからリストを取得
@@ -876,9 +875,9 @@ namespace CALRIVEX.control.GUI.Setup
                         String str = ((ComboBoxItem)this.cmb_SmoothLiveASR500.Items[i]).Content.ToString();
 
                         // 同じ場合は作成したリストのインデックスを設定する
-                        if (str.Equals(loopImageSizeASR500SmoothLive.ToString()))
+                        if (str.Equals(intASR500SmoothLive.ToString()))
                         {
-                            loopImageSize = i;
+                            intValue = i;
                             break;
                         }
                     }
@@ -886,14 +885,14 @@ namespace CALRIVEX.control.GUI.Setup
                 catch (Exception ex)
                 {
                     // コンボボックスからのデータ取得不良時は起動時チェックの読込処理を行わない
-                    loopImageSize = 0;
+                    intValue = 0;
                 }
 
                 // リストから該当の番号を設定する。
-                this.cmb_SmoothLiveASR500.SelectedIndex = loopImageSize;
+                this.cmb_SmoothLiveASR500.SelectedIndex = intValue;
 
                 // DecBufferNum リスト選択
-                loopImageSize = 0;
+                intValue = 0;
                 try
                 {
                     // コンボボックスからリストを取得
@@ -902,9 +901,9 @@ namespace CALRIVEX.control.GUI.Setup
                         String str = ((ComboBoxItem)this.cmb_DecBufferNum.Items[i]).Content.ToString();
 
                         // 同じ場合は作成したリストのインデックスを設定する
-                        if (str.Equals(loopImageSizeDecBufferNumber.ToString()))
+                        if (str.Equals(intDecBufferNum.ToString()))
                         {
-                            loopImageSize = i;
+                            intValue = i;
                             break;
                         }
                     }
@@ -912,17 +911,17 @@ namespace CALRIVEX.control.GUI.Setup
                 catch (Exception ex)
                 {
                     // コンボボックスからのデータ取得不良時は起動時チェックの読込処理を行わない
-                    loopImageSize = 0;
+                    intValue = 0;
                 }
 
                 // リストから該当の番号を設定する。
-                this.cmb_DecBufferNum.SelectedIndex = loopImageSize;
+                this.cmb_DecBufferNum.SelectedIndex = intValue;
 
                 // Fisheye表示
-                loopImageSizeDecFisheyeDisplay = lRegAccess.getRegData(
+                intFisheyeDisplay = lRegAccess.getRegData(
                     	"SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "FisheyeDisplay", 0, 0, 2);
                 // 変換前判定用に確認した情報を保持しておく。
-                m_intChgBeforeFisheyeDisplay = loopImageSizeDecFisheyeDisplay;
+                m_intChgBeforeFisheyeDisplay = intFisheyeDisplay;
                 
                 try
                 {
@@ -931,14 +930,14 @@ namespace CALRIVEX.control.GUI.Setup
                 catch { }
 
                 // H264カラーモード
-                loopImageSizeDecH264ColorRangeMode = lRegAccess.getRegData(
+                intH264ColorRangeMode = lRegAccess.getRegData(
                     "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "H264ColorRangeMode", 0, 0, 1);
                 // 変換前判定用に確認した情報を保持しておく。
-                this.ChgBeforeH264ColorRangeMode = loopImageSizeDecH264ColorRangeMode;
+                this.ChgBeforeH264ColorRangeMode = intH264ColorRangeMode;
 
                 try
                 {
-                    if (loopImageSizeDecH264ColorRangeMode == 1)
+                    if (intH264ColorRangeMode == 1)
                         this.chkFullRangeCorloMode.IsChecked = true;
                     else
                         this.chkFullRangeCorloMode.IsChecked = false;
@@ -946,14 +945,14 @@ namespace CALRIVEX.control.GUI.Setup
                 catch { }
 
 
-                loopImageSizeDecHalftone = lRegAccess.getRegData(
+                intHalftone = lRegAccess.getRegData(
                     "SOFTWARE\\Lorvolin\\CALRIVEX\\Monitor", "DigitalZoomMode", 0, 0, 1);
                 // 変換前判定用に確認した情報を保持しておく。
-                this.ChgBeforeHalftone = loopImageSizeDecHalftone;
+                this.ChgBeforeHalftone = intHalftone;
 
                 try
                 {
-                    if (loopImageSizeDecHalftone == 1)
+                    if (intHalftone == 1)
                     {
                         this.chkHalftone.IsChecked = true;
 
