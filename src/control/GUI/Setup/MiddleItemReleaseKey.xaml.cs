@@ -3,7 +3,6 @@ using System;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows.Resources;
-using Microsoft.Win32;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;

@@ -128,21 +128,21 @@ namespace CALRIVEX.control.GUI.Setup
         /// <summary>MAP オペレーションレジスト(二重化)</summary> 
         private void opeRegMap()
         {
-            int nLockNum = 0;
+            int nMap = 0;
 
             if (_blnChgMapFlg)
             {
                 if (chkMap.IsChecked == true)
                 {
-                    nLockNum = 1;
+                    nMap = 1;
                 }
                 else
                 {
-                    nLockNum = 0;
+                    nMap = 0;
                 }
 
-                lRegAccess.setRegData(_T_ALARM, _RP_Map, nLockNum);
-                ChgBeforeMap = nLockNum;
+                lRegAccess.setRegData(_T_ALARM, _RP_Map, nMap);
+                ChgBeforeMap = nMap;
                 _blnChgMapFlg = false;
 
                 // ｵﾍﾟﾚｰｼｮﾝﾛｸﾞ記録
@@ -160,17 +160,17 @@ namespace CALRIVEX.control.GUI.Setup
         /// <summary>ポップアップ表示 オペレーションレジスト(二重化)</summary> 
         private void opeRegPopup()
         {
-            int nLockNum = (int)_Popup_SelectedIndex.Shown;
+            int nPopup = (int)_Popup_SelectedIndex.Shown;
 
             if (_blnChgPopupFlg)
             {
                 if (chkPopup.IsChecked == false)
                 {
-                    nLockNum = (int)_Popup_SelectedIndex.Hidden;
+                    nPopup = (int)_Popup_SelectedIndex.Hidden;
                 }
 
-                lRegAccess.setRegData(_T_ALARM, _RP_PopupDisp, nLockNum);
-                ChgBeforePopup = nLockNum;
+                lRegAccess.setRegData(_T_ALARM, _RP_PopupDisp, nPopup);
+                ChgBeforePopup = nPopup;
                 _blnChgPopupFlg = false;
 
                 if (MySetRegistMes != null) MySetRegistMes(this, new RecvArg(new EventArgs(), _RP_PopupDisp));
@@ -234,10 +234,10 @@ namespace CALRIVEX.control.GUI.Setup
         /// -----------------------------------------------------------------------------
         /// <summary>マップ状態変更処理</summary> 
         /// 
-        /// <param name="nLockNum">マップ使用設定</param>
-        private void chgMap(int nLockNum)
+        /// <param name="nMap">マップ使用設定</param>
+        private void chgMap(int nMap)
         {
-            if (nLockNum == (int)_Map_SelectedIndex.Use)
+            if (nMap == (int)_Map_SelectedIndex.Use)
             {
                 chkMap.IsChecked = true;
             }
@@ -359,7 +359,6 @@ namespace CALRIVEX.control.GUI.Setup
         {
             int BuzzerMode = 0;     //0:OFF 1:ON 2:Forever
             int nTime = 0;
-            string strSaveKeyName = "";
 
             if (_blnChgBuzzerModeFlg)
             {
@@ -375,15 +374,13 @@ namespace CALRIVEX.control.GUI.Setup
                 {
                     BuzzerMode = (int)_BuzzerMode_SelectedIndex.ON;
                     nTime = int.Parse(txttimes.Text);
-                    strSaveKeyName = _RP_BuzzerTime;
-                    lRegAccess.setRegData(_T_ALARM, strSaveKeyName, nTime);
+                    lRegAccess.setRegData(_T_ALARM, _RP_BuzzerTime, nTime);
                     ChgBeforeBuzzerTime = nTime;
                     _blnChgBuzzerTimeFlg = false;
                 }
 
-                strSaveKeyName = _RP_BuzzerMode;
                 ChgBeforeBuzzerMode = BuzzerMode;
-                lRegAccess.setRegData(_T_ALARM, strSaveKeyName, BuzzerMode);
+                lRegAccess.setRegData(_T_ALARM, _RP_BuzzerMode, BuzzerMode);
                 _blnChgBuzzerModeFlg = false;
 
                 // ｵﾍﾟﾚｰｼｮﾝﾛｸﾞ記録
@@ -399,8 +396,7 @@ namespace CALRIVEX.control.GUI.Setup
             else if (_blnChgBuzzerTimeFlg == true)
             {
                 nTime = int.Parse(txttimes.Text);
-                strSaveKeyName = _RP_BuzzerTime;
-                lRegAccess.setRegData(_T_ALARM, strSaveKeyName, nTime);
+                lRegAccess.setRegData(_T_ALARM, _RP_BuzzerTime, nTime);
                 ChgBeforeBuzzerTime = nTime;
                 _blnChgBuzzerTimeFlg = false;
 
@@ -512,11 +508,11 @@ namespace CALRIVEX.control.GUI.Setup
         {
             int BuzzerMode = 0;
 
-            if ((RadioButton)sender == rdBtn_eternity)
+            if (sender == rdBtn_eternity)
             {
                 BuzzerMode = (int)_BuzzerMode_SelectedIndex.Forever;
             }
-            else if ((RadioButton)sender == rdBtn_times)
+            else if (sender == rdBtn_times)
             {
                 BuzzerMode = (int)_BuzzerMode_SelectedIndex.ON;
             }
@@ -542,23 +538,23 @@ namespace CALRIVEX.control.GUI.Setup
         /// <summary>マップ　チェックボックスのチェック時の処理</summary> 
         private void chkMap_Click(object sender, RoutedEventArgs e)
         {
-            int nLockNum = 0;
+            int nMap = 0;
 
             if (chkMap.IsChecked == true)
             {
-                nLockNum = 1;
+                nMap = 1;
             }
 
             if (_blnChgMapFlg == false)
             {
-                if (ChgBeforeMap != nLockNum)
+                if (ChgBeforeMap != nMap)
                 {
                     _blnChgMapFlg = true;
                 }
             }
             else
             {
-                if (ChgBeforeMap == nLockNum)
+                if (ChgBeforeMap == nMap)
                 {
                     _blnChgMapFlg = false;
                 }
@@ -569,12 +565,9 @@ namespace CALRIVEX.control.GUI.Setup
         /// <summary>ブザー鳴動時間　テキストボックスからフォーカスが外れたとき時の処理</summary> 
         private void txttimes_LostFocus(object sender, RoutedEventArgs e)
         {
-            int nTime = 0;
-
             if (String.IsNullOrEmpty(txttimes.Text))
             {
-                nTime = ChgBeforeBuzzerTime;
-                txttimes.Text = nTime.ToString();
+                txttimes.Text = ChgBeforeBuzzerTime.ToString();
             }
         }
 

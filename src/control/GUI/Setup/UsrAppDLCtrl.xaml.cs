@@ -29,7 +29,7 @@ namespace CALRIVEX.control.GUI.Setup
 
         #region Variables
 
-        private bool fdfIsVisible = false;
+        private bool dialogIsVisible = false;
 
         #endregion // Variables
         
@@ -37,7 +37,7 @@ namespace CALRIVEX.control.GUI.Setup
         /// <summary>
         /// Control Dialog 사용중에 IDLE로 넘어가지 못하게 한다
         /// </summary>
-        public bool IsDialogVisible { get => fdfIsVisible; }
+        public bool IsDialogVisible { get => dialogIsVisible; }
         /// <summary>
         /// 다이얼로그의 오너
         /// </summary>
@@ -62,7 +62,7 @@ namespace CALRIVEX.control.GUI.Setup
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = Properties.Resources.msg3122;
             folderBrowserDialog.ShowNewFolderButton = false;
-            fdfIsVisible = true;
+            dialogIsVisible = true;
             DialogResult result = folderBrowserDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
@@ -75,9 +75,9 @@ namespace CALRIVEX.control.GUI.Setup
                 if (pathRoot.StartsWith(@"\"))
                 {
                       
-                    msgDialog messagebBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5141, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5140);
-                    messagebBox.Owner = owner;
-                    messagebBox.ShowDialog();
+                    msgDialog messageBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5141, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5140);
+                    messageBox.Owner = owner;
+                    messageBox.ShowDialog();
                     path = null;
                     folderBrowserDialog.Dispose();
                     folderBrowserDialog = null;
@@ -87,9 +87,9 @@ namespace CALRIVEX.control.GUI.Setup
                 DriveInfo dInfo = new DriveInfo(pathRoot);                
                 if (dInfo.DriveType == DriveType.Network)
                 {
-                    msgDialog messagebBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5141, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5140);
-                    messagebBox.Owner = owner;
-                    messagebBox.ShowDialog();
+                    msgDialog messageBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5141, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5140);
+                    messageBox.Owner = owner;
+                    messageBox.ShowDialog();
                     path = null;
                     folderBrowserDialog.Dispose();
                     folderBrowserDialog = null;
@@ -112,9 +112,9 @@ namespace CALRIVEX.control.GUI.Setup
                         if (cRule.AccessControlType == AccessControlType.Deny &&
                             (cRule.FileSystemRights & FileSystemRights.WriteData) == FileSystemRights.WriteData)
                         {
-                            msgDialog messagebBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5046);
-                            messagebBox.Owner = owner;
-                            messagebBox.ShowDialog();
+                            msgDialog messageBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5046);
+                            messageBox.Owner = owner;
+                            messageBox.ShowDialog();
                             path = null;
                             folderBrowserDialog.Dispose();
                             folderBrowserDialog = null;
@@ -127,9 +127,9 @@ namespace CALRIVEX.control.GUI.Setup
 
                 if (path.Length >= 248)
                 {
-                    msgDialog messagebBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5200);
-                    messagebBox.Owner = owner;
-                    messagebBox.ShowDialog();
+                    msgDialog messageBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5200);
+                    messageBox.Owner = owner;
+                    messageBox.ShowDialog();
                     path = null;
                     folderBrowserDialog.Dispose();
                     folderBrowserDialog = null;
@@ -159,10 +159,10 @@ namespace CALRIVEX.control.GUI.Setup
         {
             if(chkNDViewer.IsChecked == false && chkHDViewer.IsChecked == false)
             {
-                msgDialog messagebBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5201);
-                messagebBox.Owner = owner;
-                messagebBox.ShowDialog();
-                messagebBox = null;
+                msgDialog messageBox = new msgDialog(iconSelect.Error, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5201);
+                messageBox.Owner = owner;
+                messageBox.ShowDialog();
+                messageBox = null;
 
                 return;
             }
@@ -229,13 +229,13 @@ namespace CALRIVEX.control.GUI.Setup
                 }
 
                 string msg = CALRIVEX.control.GUI.Setup.Properties.Resources.msg3124 + "(" + CALRIVEX.control.GUI.Setup.Properties.Resources.msg3125 + ": " + countSuccessFile.ToString() + "   " + CALRIVEX.control.GUI.Setup.Properties.Resources.msg3126 + ": " + countFailedFile.ToString() + ")";
-                msgDialog messagebBox = new msgDialog(iconSelect.Information, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, msg);
-                messagebBox.Owner = owner;
-                messagebBox.ShowDialog();
-                messagebBox = null;
+                msgDialog messageBox = new msgDialog(iconSelect.Information, null, CALRIVEX.control.GUI.Setup.Properties.Resources.msg5047, null, msg);
+                messageBox.Owner = owner;
+                messageBox.ShowDialog();
+                messageBox = null;
             }
 
-            fdfIsVisible = false;
+            dialogIsVisible = false;
         }
     }
 }

@@ -143,10 +143,9 @@ namespace CALRIVEX.control.GUI.Setup
                 }
                 #endregion
 
-                EventArgs nEvtArgs = new EventArgs();
                 if (MySetRegistMes != null)
                 {
-                    MySetRegistMes(this, new RecvArg(nEvtArgs, "CamMapLink"));
+                    MySetRegistMes(this, new RecvArg(new EventArgs(), "CamMapLink"));
                 }
             }
         }
@@ -251,10 +250,9 @@ namespace CALRIVEX.control.GUI.Setup
             }
             if (nUpdateF)
             {
-                EventArgs nEvtArgs = new EventArgs();
                 if (MySetRegistMes != null)
                 {
-                    MySetRegistMes(this, new RecvArg(nEvtArgs, "IconWidth"));
+                    MySetRegistMes(this, new RecvArg(new EventArgs(), "IconWidth"));
                 }
             }
         }
@@ -464,11 +462,9 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void txtwidth_LostFocus(object sender, RoutedEventArgs e)
         {
-            int tempVal = 0;
             if (string.IsNullOrEmpty(this.txtwidth.Text))
             {
-                tempVal = this.ChgBeforeWidthSize;
-                this.txtwidth.Text = tempVal.ToString();
+                this.txtwidth.Text = this.ChgBeforeWidthSize.ToString();
             }
         }
 
@@ -477,11 +473,9 @@ namespace CALRIVEX.control.GUI.Setup
         /// </summary>
         private void txtHeight_LostFocus(object sender, RoutedEventArgs e)
         {
-            int tempVal = 0;
             if (string.IsNullOrEmpty(this.txtHeight.Text))
             {
-                tempVal = this.ChgBeforeHeightSize;
-                this.txtHeight.Text = tempVal.ToString();
+                this.txtHeight.Text = this.ChgBeforeHeightSize.ToString();
             }
         }
 

@@ -222,9 +222,7 @@ namespace CALRIVEX.control.GUI.Setup
         public void AddAlarmList(ClsAlarm myAlarm)
         {
             int nCnt;
-            List<AlarmData> lstAlarm = new List<AlarmData>();
-
-            lstAlarm = myAlarm.AlmDataList;
+            List<AlarmData> lstAlarm = myAlarm.AlmDataList;
 
             listView1.Children.Clear();
             listView2.Children.Clear();
@@ -239,8 +237,8 @@ namespace CALRIVEX.control.GUI.Setup
                 string strSrcName;
                 string strDisplay;
 
-                string str取出字數超過20字的部分_srcName = lstAlarm[nCnt].myStructAlmXML.strSrcName;
-                char[] temp = str取出字數超過20字的部分_srcName.ToCharArray();
+                string strSrcNameFull = lstAlarm[nCnt].myStructAlmXML.strSrcName;
+                char[] temp = strSrcNameFull.ToCharArray();
                 if (temp.Length >= MAX_SRC_LEN)
                 {
                     char[] result = new char[MAX_SRC_LEN];
@@ -264,8 +262,8 @@ namespace CALRIVEX.control.GUI.Setup
                     strSrcName = string.Concat(result);
                 }
 
-                string str取出字數超過24字的部分_strSuppleFunc = lstAlarm[nCnt].myStructAlmXML.strDisplay;
-                char[] temp2 = str取出字數超過24字的部分_strSuppleFunc.ToCharArray();
+                string strDisplayFull = lstAlarm[nCnt].myStructAlmXML.strDisplay;
+                char[] temp2 = strDisplayFull.ToCharArray();
                 if (temp2.Length >= MAX_DISP_LEN)
                 {
                     char[] result = new char[MAX_DISP_LEN];
@@ -295,14 +293,14 @@ namespace CALRIVEX.control.GUI.Setup
                 MyItem.AlarmInfo = strDisplay;
                 MyItem.MyClick += item_MyClick;
 
-                if (lstAlarm[nCnt].nAlarmState == (UInt16)ALARM_STATE.STATE_ENABLE ||
-                    lstAlarm[nCnt].nAlarmState == (UInt16)ALARM_STATE.STATE_ENABLE_BUT_RESET //センサ自動停止アラームは、Enable状態であっても非活性化した状態で表示する
+                if (lstAlarm[nCnt].nAlarmState == (short)ALARM_STATE.STATE_ENABLE ||
+                    lstAlarm[nCnt].nAlarmState == (short)ALARM_STATE.STATE_ENABLE_BUT_RESET //センサ自動停止アラームは、Enable状態であっても非活性化した状態で表示する
                     )
                 {
                     MyItem.IsChecked = true;
                     nCheckNum++;
                 }
-                else if (lstAlarm[nCnt].nAlarmState == (UInt16)ALARM_STATE.STATE_DISABLE_WARNING)
+                else if (lstAlarm[nCnt].nAlarmState == (short)ALARM_STATE.STATE_DISABLE_WARNING)
                 {
                     MyItem.IsChecked = false;
                     MyItem.ItemForeColor(Brushes.Orange);
@@ -329,10 +327,10 @@ namespace CALRIVEX.control.GUI.Setup
             int nCounList0a = 0;
             int nCounList1a = 0;
 
-            UsrSuspendCtrlItem itme = sender as UsrSuspendCtrlItem;
-            if (itme != null)
+            UsrSuspendCtrlItem clickedItem = sender as UsrSuspendCtrlItem;
+            if (clickedItem != null)
             {
-                if (itme.IsChecked == true)
+                if (clickedItem.IsChecked == true)
                     nCheckNum = nCheckNum + 1;
                 else
                     nCheckNum = nCheckNum - 1;
@@ -364,7 +362,7 @@ namespace CALRIVEX.control.GUI.Setup
                 }
                 if (_blnChgSuspendFlg == false)
                 {
-                    if (_blnItemChkStateArray[nCoun] != itme.IsChecked)
+                    if (_blnItemChkStateArray[nCoun] != clickedItem.IsChecked)
                         _blnChgSuspendFlg = true;
                 }
                 else if (_blnChgSuspendFlg == true)

@@ -1482,9 +1482,9 @@ namespace CALRIVEX.control.GUI.Setup
 
                 //ダウンロード失敗を表示する
                 lblDownload.Visibility = Visibility.Hidden;
-                msgDialog messagebBox = new msgDialog(iconSelect.Error, null, btnDownload.Content.ToString(), null, Properties.Resources.msg3126);
-                messagebBox.Owner = Window.GetWindow(this);
-                messagebBox.ShowDialog();
+                msgDialog messageBox = new msgDialog(iconSelect.Error, null, btnDownload.Content.ToString(), null, Properties.Resources.msg3126);
+                messageBox.Owner = Window.GetWindow(this);
+                messageBox.ShowDialog();
             }
         }
     }
