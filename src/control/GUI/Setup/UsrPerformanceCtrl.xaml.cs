@@ -393,18 +393,13 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegJPEGDeliveryRate()
         {
             int lintDeliveryRate = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgJPEGDeliveryRateFlg == true)
             {
                 lintDeliveryRate = int.Parse(cmbRate.Text);
-                //---レジストリへの書き込み書式変換
-                fstrTempStr = "Performance";
-                lintTempStr = lintDeliveryRate;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance",
                     "JPEG Delivery Rate",
-                    lintTempStr);
+                    lintDeliveryRate);
 
                 //---今の値を保存しておく
                 ChgBeforeJPEGDeliveryRate = lintDeliveryRate;
@@ -436,19 +431,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegJPEGResSplit1()
         {
             int lintJPEGResSplit1 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgJPEGResSplit1Flg == true)
             {
                 //---JPEG画像画質取得
                 lintJPEGResSplit1 = cmbRes_Split1.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\JPEG Resolution";
-                lintTempStr = lintJPEGResSplit1;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\JPEG Resolution",
                     "split_1",
-                    lintTempStr);
+                    lintJPEGResSplit1);
 
                 //---今の値を保存しておく
                 ChgBeforeJPEGResSplit1 = lintJPEGResSplit1;
@@ -468,19 +458,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegJPEGResSplit4()
         {
             int lintJPEGResSplit4 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgJPEGResSplit4Flg == true)
             {
                 //---JPEG画像画質取得
                 lintJPEGResSplit4 = cmbRes_Split4.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\JPEG Resolution";
-                lintTempStr = lintJPEGResSplit4;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\JPEG Resolution",
                     "split_4",
-                    lintTempStr);
+                    lintJPEGResSplit4);
 
                 //---今の値を保存しておく
                 ChgBeforeJPEGResSplit4 = lintJPEGResSplit4;
@@ -500,19 +485,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegJPEGResSplit9()
         {
             int lintJPEGResSplit9 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgJPEGResSplit9Flg == true)
             {
                 //---JPEG画像画質取得
                 lintJPEGResSplit9 = cmbRes_Split9.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\JPEG Resolution";
-                lintTempStr = lintJPEGResSplit9;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\JPEG Resolution",
                     "split_9",
-                    lintTempStr);
+                    lintJPEGResSplit9);
 
                 //---今の値を保存しておく
                 ChgBeforeJPEGResSplit9 = lintJPEGResSplit9;
@@ -533,19 +513,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegJPEGResSplit16()
         {
             int lintJPEGResSplit16 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgJPEGResSplit16Flg == true)
             {
                 //---JPEG画像画質取得
                 lintJPEGResSplit16 = cmbRes_Split16.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\JPEG Resolution";
-                lintTempStr = lintJPEGResSplit16;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\JPEG Resolution",
                     "split_16",
-                    lintTempStr);
+                    lintJPEGResSplit16);
 
                 //---今の値を保存しておく
                 ChgBeforeJPEGResSplit16 = lintJPEGResSplit16;
@@ -566,19 +541,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegMPEG4ResSplit1()
         {
             int lintMPEG4ResSplit1 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgMPEG4ResSplit1Flg == true)
             {
                 //---MPEG4画像画質取得
                 lintMPEG4ResSplit1 = cmbMPEG4Res_Split1.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\MPEG4 Resolution";
-                lintTempStr = lintMPEG4ResSplit1;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\MPEG4 Resolution",
                     "split_1",
-                    lintTempStr);
+                    lintMPEG4ResSplit1);
 
                 //---今の値を保存しておく
                 ChgBeforeMPEG4ResSplit1 = lintMPEG4ResSplit1;
@@ -598,19 +568,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegMPEG4ResSplit4()
         {
             int lintMPEG4ResSplit4 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgMPEG4ResSplit4Flg == true)
             {
                 //---MPEG4画像画質取得
                 lintMPEG4ResSplit4 = cmbMPEG4Res_Split4.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\MPEG4 Resolution";
-                lintTempStr = lintMPEG4ResSplit4;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\MPEG4 Resolution",
                     "split_4",
-                    lintTempStr);
+                    lintMPEG4ResSplit4);
 
                 //---今の値を保存しておく
                 ChgBeforeMPEG4ResSplit4 = lintMPEG4ResSplit4;
@@ -630,19 +595,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegMPEG4ResSplit9()
         {
             int lintMPEG4ResSplit9 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgMPEG4ResSplit9Flg == true)
             {
                 //---MPEG4画像画質取得
                 lintMPEG4ResSplit9 = cmbMPEG4Res_Split9.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\MPEG4 Resolution";
-                lintTempStr = lintMPEG4ResSplit9;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\MPEG4 Resolution",
                     "split_9",
-                    lintTempStr);
+                    lintMPEG4ResSplit9);
 
                 //---今の値を保存しておく
                 ChgBeforeMPEG4ResSplit9 = lintMPEG4ResSplit9;
@@ -662,19 +622,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegMPEG4ResSplit16()
         {
             int lintMPEG4ResSplit16 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgMPEG4ResSplit16Flg == true)
             {
                 //---MPEG4画像画質取得
                 lintMPEG4ResSplit16 = cmbMPEG4Res_Split16.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\MPEG4 Resolution";
-                lintTempStr = lintMPEG4ResSplit16;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\MPEG4 Resolution",
                     "split_16",
-                    lintTempStr);
+                    lintMPEG4ResSplit16);
 
 
                 //---今の値を保存しておく
@@ -694,7 +649,7 @@ namespace CALRIVEX.control.GUI.Setup
         /*****************************************************************/
         private void opeRegH264ResSplit1()
         {
-            int lintTempStr = 0;
+            int lintResWidth = 0;
             if (_blnChgH264ResSplit1Flg == true)
             {
                 //---H264画像画質取得
@@ -702,17 +657,17 @@ namespace CALRIVEX.control.GUI.Setup
                 if (cmbH264Res_Split1.SelectedItem != null
                        && ClsRegAccess.SupposedResolutions.ContainsKey(cmbH264Res_Split1.SelectedItem.ToString()))
                 {
-                    lintTempStr = ClsRegAccess.SupposedResolutions[cmbH264Res_Split1.SelectedItem.ToString()];
+                    lintResWidth = ClsRegAccess.SupposedResolutions[cmbH264Res_Split1.SelectedItem.ToString()];
                 }
                 ///#UserScreenASM1100 750,700追加に対応 end
                 //---レジストリへの書き込み書式の変換
                 lRegAccess.setRegData(
                     @"SOFTWARE\Lorvolin\CALRIVEX\Performance\H264 Resolution",
                     "split_1",
-                    lintTempStr);
+                    lintResWidth);
 
                 //---今の値を保存しておく
-                ChgBeforeH264ResSplit1 = lintTempStr;
+                ChgBeforeH264ResSplit1 = lintResWidth;
                 _blnChgH264ResSplit1Flg = false;
 
                 //UPGTRAS Add start 2012/11/8
@@ -727,7 +682,7 @@ namespace CALRIVEX.control.GUI.Setup
         /*****************************************************************/
         private void opeRegH264ResSplit4()
         {
-            int lintTempStr = 0;
+            int lintResWidth = 0;
             if (_blnChgH264ResSplit4Flg == true)
             {
                 //---H264画像画質取得
@@ -735,17 +690,17 @@ namespace CALRIVEX.control.GUI.Setup
                 if (cmbH264Res_Split4.SelectedItem != null
                        && ClsRegAccess.SupposedResolutions.ContainsKey(cmbH264Res_Split4.SelectedItem.ToString()))
                 {
-                    lintTempStr = ClsRegAccess.SupposedResolutions[cmbH264Res_Split4.SelectedItem.ToString()];
+                    lintResWidth = ClsRegAccess.SupposedResolutions[cmbH264Res_Split4.SelectedItem.ToString()];
                 }
                 ///#UserScreenASM1100 750,700追加に対応 end
                 //---レジストリへの書き込み書式の変換
                 lRegAccess.setRegData(
                     @"SOFTWARE\Lorvolin\CALRIVEX\Performance\H264 Resolution",
                     "split_4",
-                    lintTempStr);
+                    lintResWidth);
 
                 //---今の値を保存しておく
-                ChgBeforeH264ResSplit4 = lintTempStr;
+                ChgBeforeH264ResSplit4 = lintResWidth;
                 _blnChgH264ResSplit4Flg = false;
 
                 //UPGTRAS Add start 2012/11/8
@@ -760,7 +715,7 @@ namespace CALRIVEX.control.GUI.Setup
         /*****************************************************************/
         private void opeRegH264ResSplit9()
         {
-            int lintTempStr = 0;
+            int lintResWidth = 0;
             if (_blnChgH264ResSplit9Flg == true)
             {
                 //---H264画像画質取得
@@ -768,17 +723,17 @@ namespace CALRIVEX.control.GUI.Setup
                 if (cmbH264Res_Split9.SelectedItem != null
                        && ClsRegAccess.SupposedResolutions.ContainsKey(cmbH264Res_Split9.SelectedItem.ToString()))
                 {
-                    lintTempStr = ClsRegAccess.SupposedResolutions[cmbH264Res_Split9.SelectedItem.ToString()];
+                    lintResWidth = ClsRegAccess.SupposedResolutions[cmbH264Res_Split9.SelectedItem.ToString()];
                 }
                 ///#UserScreenASM1100 750,700追加に対応 end
                 //---レジストリへの書き込み書式の変換
                 lRegAccess.setRegData(
                     @"SOFTWARE\Lorvolin\CALRIVEX\Performance\H264 Resolution",
                     "split_9",
-                    lintTempStr);
+                    lintResWidth);
 
                 //---今の値を保存しておく
-                ChgBeforeH264ResSplit9 = lintTempStr;
+                ChgBeforeH264ResSplit9 = lintResWidth;
                 _blnChgH264ResSplit9Flg = false;
 
                 //UPGTRAS Add start 2012/11/8
@@ -794,7 +749,7 @@ namespace CALRIVEX.control.GUI.Setup
         /*****************************************************************/
         private void opeRegH264ResSplit16()
         {
-            int lintTempStr = 0;
+            int lintResWidth = 0;
             if (_blnChgH264ResSplit16Flg == true)
             {
                 //---H264画像画質取得
@@ -802,17 +757,17 @@ namespace CALRIVEX.control.GUI.Setup
                 if (cmbH264Res_Split16.SelectedItem != null
                        && ClsRegAccess.SupposedResolutions.ContainsKey(cmbH264Res_Split16.SelectedItem.ToString()))
                 {
-                    lintTempStr = ClsRegAccess.SupposedResolutions[cmbH264Res_Split16.SelectedItem.ToString()];
+                    lintResWidth = ClsRegAccess.SupposedResolutions[cmbH264Res_Split16.SelectedItem.ToString()];
                 }
                 ///#UserScreenASM1100 750,700追加に対応 end
                 //---レジストリへの書き込み書式の変換
                 lRegAccess.setRegData(
                     @"SOFTWARE\Lorvolin\CALRIVEX\Performance\H264 Resolution",
                     "split_16",
-                    lintTempStr);
+                    lintResWidth);
 
                 //---今の値を保存しておく
-                ChgBeforeH264ResSplit16 = lintTempStr;
+                ChgBeforeH264ResSplit16 = lintResWidth;
                 _blnChgH264ResSplit16Flg = false;
 
                 //UPGTRAS Add start 2012/11/8
@@ -829,19 +784,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegH264Split1()
         {
             int lintH264Split1 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgH264StreamSplit1Flg == true)
             {
                 //---H264画像画質取得
                 lintH264Split1 = cmbH264_Split1.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\H.264Stream number";
-                lintTempStr = lintH264Split1;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\H.264Stream number",
                     "split_1",
-                    lintTempStr);
+                    lintH264Split1);
 
 
                 //---今の値を保存しておく
@@ -863,19 +813,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegH264Split4()
         {
             int lintH264Split4 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgH264StreamSplit4Flg == true)
             {
                 //---H264画像画質取得
                 lintH264Split4 = cmbH264_Split4.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\H.264Stream number";
-                lintTempStr = lintH264Split4;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\H.264Stream number",
                     "split_4",
-                    lintTempStr);
+                    lintH264Split4);
 
                 //---今の値を保存しておく
                 ChgBeforeH264StreamSplit4 = lintH264Split4;
@@ -895,19 +840,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegH264Split9()
         {
             int lintH264Split9 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgH264StreamSplit9Flg == true)
             {
                 //---H264画像画質取得
                 lintH264Split9 = cmbH264_Split9.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\H.264Stream number";
-                lintTempStr = lintH264Split9;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\H.264Stream number",
                     "split_9",
-                    lintTempStr);
+                    lintH264Split9);
 
 
                 //---今の値を保存しておく
@@ -928,19 +868,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegH264Split16()
         {
             int lintH264Split16 = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgH264StreamSplit16Flg == true)
             {
                 //---H264画像画質取得
                 lintH264Split16 = cmbH264_Split16.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance\H.264Stream number";
-                lintTempStr = lintH264Split16;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance\H.264Stream number",
                     "split_16",
-                    lintTempStr);
+                    lintH264Split16);
 
 
                 //---今の値を保存しておく
@@ -963,19 +898,14 @@ namespace CALRIVEX.control.GUI.Setup
         private void opeRegDispMode()
         {
             int lintDispMode = 0;
-            string fstrTempStr = "";
-            int lintTempStr = 0;
 
             if (_blnChgDispModeFlg == true)
             {
 
                 lintDispMode = cmbDispMode.SelectedIndex;
-                //---レジストリへの書き込み書式の変換
-                fstrTempStr = @"Performance";
-                lintTempStr = lintDispMode;
-                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\" + fstrTempStr,
+                lRegAccess.setRegData(@"SOFTWARE\Lorvolin\CALRIVEX\Performance",
                     "Disp Mode",
-                    lintTempStr);
+                    lintDispMode);
 
                 ChgBeforeDispMode = lintDispMode;
                 _blnChgDispModeFlg = false;
@@ -1571,21 +1501,21 @@ namespace CALRIVEX.control.GUI.Setup
         {
             ComboBox cmb = sender as ComboBox;
             if (cmb == null) return;
-            int lintTempStr = cmb.SelectedIndex;
+            int lintResWidth = cmb.SelectedIndex;
 
             ///#UserScreenASM1100 750,700追加に対応 start
             if (cmb.SelectedItem != null
                && ClsRegAccess.SupposedResolutions.ContainsKey(cmb.SelectedItem.ToString()))
             {
-                lintTempStr = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
+                lintResWidth = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
             }
             ///#UserScreenASM1100 750,700追加に対応 end
 
-            if (_blnChgH264ResSplit1Flg == false && ChgBeforeH264ResSplit1 != lintTempStr)
+            if (_blnChgH264ResSplit1Flg == false && ChgBeforeH264ResSplit1 != lintResWidth)
             {
                 _blnChgH264ResSplit1Flg = true;
             }
-            else if (_blnChgH264ResSplit1Flg == true && ChgBeforeH264ResSplit1 == lintTempStr)
+            else if (_blnChgH264ResSplit1Flg == true && ChgBeforeH264ResSplit1 == lintResWidth)
             {
                 _blnChgH264ResSplit1Flg = false;
             }
@@ -1595,21 +1525,21 @@ namespace CALRIVEX.control.GUI.Setup
         {
             ComboBox cmb = sender as ComboBox;
             if (cmb == null) return;
-            int lintTempStr = cmb.SelectedIndex;
+            int lintResWidth = cmb.SelectedIndex;
 
             ///#UserScreenASM1100 750,700追加に対応 start
             if (cmb.SelectedItem != null
                && ClsRegAccess.SupposedResolutions.ContainsKey(cmb.SelectedItem.ToString()))
             {
-                lintTempStr = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
+                lintResWidth = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
             }
             ///#UserScreenASM1100 750,700追加に対応 end
 
-            if (_blnChgH264ResSplit4Flg == false && ChgBeforeH264ResSplit4 != lintTempStr)
+            if (_blnChgH264ResSplit4Flg == false && ChgBeforeH264ResSplit4 != lintResWidth)
             {
                 _blnChgH264ResSplit4Flg = true;
             }
-            else if (_blnChgH264ResSplit4Flg == true && ChgBeforeH264ResSplit4 == lintTempStr)
+            else if (_blnChgH264ResSplit4Flg == true && ChgBeforeH264ResSplit4 == lintResWidth)
             {
                 _blnChgH264ResSplit4Flg = false;
             }
@@ -1619,21 +1549,21 @@ namespace CALRIVEX.control.GUI.Setup
         {
             ComboBox cmb = sender as ComboBox;
             if (cmb == null) return;
-            int lintTempStr = cmb.SelectedIndex;
+            int lintResWidth = cmb.SelectedIndex;
 
             ///#UserScreenASM1100 750,700追加に対応 start
             if (cmb.SelectedItem != null
                && ClsRegAccess.SupposedResolutions.ContainsKey(cmb.SelectedItem.ToString()))
             {
-                lintTempStr = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
+                lintResWidth = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
             }
             ///#UserScreenASM1100 750,700追加に対応 end
 
-            if (_blnChgH264ResSplit9Flg == false && ChgBeforeH264ResSplit9 != lintTempStr)
+            if (_blnChgH264ResSplit9Flg == false && ChgBeforeH264ResSplit9 != lintResWidth)
             {
                 _blnChgH264ResSplit9Flg = true;
             }
-            else if (_blnChgH264ResSplit9Flg == true && ChgBeforeH264ResSplit9 == lintTempStr)
+            else if (_blnChgH264ResSplit9Flg == true && ChgBeforeH264ResSplit9 == lintResWidth)
             {
                 _blnChgH264ResSplit9Flg = false;
             }
@@ -1643,21 +1573,21 @@ namespace CALRIVEX.control.GUI.Setup
         {
             ComboBox cmb = sender as ComboBox;
             if (cmb == null) return;
-            int lintTempStr = cmb.SelectedIndex;
+            int lintResWidth = cmb.SelectedIndex;
 
             ///#UserScreenASM1100 750,700追加に対応 start
             if (cmb.SelectedItem != null
                && ClsRegAccess.SupposedResolutions.ContainsKey(cmb.SelectedItem.ToString()))
             {
-                lintTempStr = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
+                lintResWidth = ClsRegAccess.SupposedResolutions[cmb.SelectedItem.ToString()];
             }
             ///#UserScreenASM1100 750,700追加に対応 end
 
-            if (_blnChgH264ResSplit16Flg == false && ChgBeforeH264ResSplit16 != lintTempStr)
+            if (_blnChgH264ResSplit16Flg == false && ChgBeforeH264ResSplit16 != lintResWidth)
             {
                 _blnChgH264ResSplit16Flg = true;
             }
-            else if (_blnChgH264ResSplit16Flg == true && ChgBeforeH264ResSplit16 == lintTempStr)
+            else if (_blnChgH264ResSplit16Flg == true && ChgBeforeH264ResSplit16 == lintResWidth)
             {
                 _blnChgH264ResSplit16Flg = false;
             }
