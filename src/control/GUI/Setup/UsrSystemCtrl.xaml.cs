@@ -644,8 +644,8 @@ namespace CALRIVEX.control.GUI.Setup
                 for (var i = 0; i < cmbDownload.Items.Count; i++)
                 {
                     var Item = ((ComboBoxItem)cmbDownload.Items[i]);
-                    string lDem = Item.Content.ToString();
-                    if (lDem.Equals(lDownload.ToString()))
+                    string lDownload2 = Item.Content.ToString();
+                    if (lDownload2.Equals(lDownload.ToString()))
                     {
                         idx = i;
                         break;
@@ -663,8 +663,8 @@ namespace CALRIVEX.control.GUI.Setup
                 for (var i = 0; i < cmbFtp.Items.Count; i++)
                 {
                     var Item = ((ComboBoxItem)cmbFtp.Items[i]);
-                    string lDem = Item.Tag.ToString();
-                    if (lDem.Equals(ftpInterval.ToString()))
+                    string lftp = Item.Tag.ToString();
+                    if (lftp.Equals(ftpInterval.ToString()))
                     {
                         idx = i;
                         break;
@@ -739,8 +739,8 @@ namespace CALRIVEX.control.GUI.Setup
                 for (var i = 0; i < cmbDownload.Items.Count; i++)
                 {
                     var Item = ((ComboBoxItem)cmbDownload.Items[i]);
-                    string lDem = Item.Content.ToString();
-                    if (lDem.Equals(ChgBeforeDownload.ToString()))
+                    string lDownload = Item.Content.ToString();
+                    if (lDownload.Equals(ChgBeforeDownload.ToString()))
                     {
                         idx = i;
                         break;
@@ -955,18 +955,18 @@ namespace CALRIVEX.control.GUI.Setup
                 return;
             }
             var lBoxItem = (ComboBoxItem)(lCombo.SelectedItem);
-            String lDemo = lBoxItem.Content.ToString();
+            String lDownload = lBoxItem.Content.ToString();
 
             //　フラグがfalseで選択したオブジェクトがTAblに記録されているオブジェクトと違う場合
             if (_blnChgDownloadFlg == false &&
-                ChgBeforeDownload != int.Parse(lDemo))
+                ChgBeforeDownload != int.Parse(lDownload))
             {
                 //　フラグをtrueにする
                 _blnChgDownloadFlg = true;
             }
             //　フラグがtrueで選択したオブジェクトがTAblに記録されているオブジェクトと一緒の場合
             else if (_blnChgDownloadFlg == true &&
-                ChgBeforeDownload == int.Parse(lDemo))
+                ChgBeforeDownload == int.Parse(lDownload))
             {
                 //　フラグをfalseにする
                 _blnChgDownloadFlg = false;
@@ -1078,13 +1078,13 @@ namespace CALRIVEX.control.GUI.Setup
         /// <returns></returns>
         private int opeChkCmbDownloadItem(int nDownload)
         {
-            String lDemo;
+            String lDownload;
 
             for (int idx = 0; idx < cmbDownload.Items.Count; idx++)
             {
                 var Item = ((ComboBoxItem)cmbDownload.Items[idx]);
-                lDemo = Item.Content.ToString();
-                if (lDemo.Equals(nDownload.ToString()))
+                lDownload = Item.Content.ToString();
+                if (lDownload.Equals(nDownload.ToString()))
                 {
                     return nDownload;
                 }
@@ -1123,13 +1123,13 @@ namespace CALRIVEX.control.GUI.Setup
         /// <returns></returns>
         private int opeChkCmbLocalMonitorScreenItem(int nMonitor)
         {
-            string lDemo;
+            string lMonitor;
 
             for (int idx = 0; idx < cmbLocalMonitorScreen.Items.Count; idx++)
             {
                 var Item = ((ComboBoxItem)cmbLocalMonitorScreen.Items[idx]);
-                lDemo = Item.Content.ToString();
-                if (lDemo.Equals(nMonitor.ToString()))
+                lMonitor = Item.Content.ToString();
+                if (lMonitor.Equals(nMonitor.ToString()))
                 {
                     return nMonitor;
                 }
@@ -1151,78 +1151,78 @@ namespace CALRIVEX.control.GUI.Setup
             {
                 string svPath = lRegAccess.getRegIpData(@"SOFTWARE\Lorvolin\CALRIVEX\Server", "MainIPA");
 
-                string oldDmm_main = RESPATH + MAINRES;
-                string oldDmm_main_bak = RESPATH + MAINRES + BAK;
+                string old_main = RESPATH + MAINRES;
+                string old_main_bak = RESPATH + MAINRES + BAK;
 
                 string new_main = RESPATH + MAINRES + NEW;
 
-                string oldDmm_pb = RESPATH + PBRES;
-                string oldDmm_pb_bak = RESPATH + PBRES + BAK;
+                string old_pb = RESPATH + PBRES;
+                string old_pb_bak = RESPATH + PBRES + BAK;
 
                 string new_pb = RESPATH + PBRES + NEW;
 
-                string oldDmm_rp = RESPATH + RPRES;
-                string oldDmm_rp_bak = RESPATH + RPRES + BAK;
+                string old_rp = RESPATH + RPRES;
+                string old_rp_bak = RESPATH + RPRES + BAK;
 
                 string new_rp = RESPATH + RPRES + NEW;
 
-                string oldDmm_sp = RESPATH + SPRES;
-                string oldDmm_sp_bak = RESPATH + SPRES + BAK;
+                string old_sp = RESPATH + SPRES;
+                string old_sp_bak = RESPATH + SPRES + BAK;
 
                 string new_sp = RESPATH + SPRES + NEW;
 
-                string oldDmm_sr = RESPATH + SRRES;
-                string oldDmm_sr_bak = RESPATH + SRRES + BAK;
+                string old_sr = RESPATH + SRRES;
+                string old_sr_bak = RESPATH + SRRES + BAK;
 
                 string new_sr = RESPATH + SRRES + NEW;
 
-                string oldDmm_st = RESPATH + SETRES;
-                string oldDmm_st_bak = RESPATH + SETRES + BAK;
+                string old_st = RESPATH + SETRES;
+                string old_st_bak = RESPATH + SETRES + BAK;
 
                 string new_st = RESPATH + SETRES + NEW;
 
-                string oldDmm_mo = RESPATH + MONRES;
-                string oldDmm_mo_bak = RESPATH + MONRES + BAK;
+                string old_mo = RESPATH + MONRES;
+                string old_mo_bak = RESPATH + MONRES + BAK;
 
                 string new_mo = RESPATH + MONRES + NEW;
 
-                string oldDmm_ar = RESPATH + ARRES;
-                string oldDmm_ar_bak = RESPATH + ARRES + BAK;
+                string old_ar = RESPATH + ARRES;
+                string old_ar_bak = RESPATH + ARRES + BAK;
 
                 string new_ar = RESPATH + ARRES + NEW;
 
-                string oldDmm_cp = RESPATH + CPRES;
-                string oldDmm_cp_bak = RESPATH + CPRES + BAK;
+                string old_cp = RESPATH + CPRES;
+                string old_cp_bak = RESPATH + CPRES + BAK;
 
                 string new_cp = RESPATH + CPRES + NEW;
 
-                string oldDmm_ip = RESPATH + IPRES;
-                string oldDmm_ip_bak = RESPATH + IPRES + BAK;
+                string old_ip = RESPATH + IPRES;
+                string old_ip_bak = RESPATH + IPRES + BAK;
 
                 string new_ip = RESPATH + IPRES + NEW;
 
-                string oldDmm_lp = RESPATH + LPRES;
-                string oldDmm_lp_bak = RESPATH + LPRES + BAK;
+                string old_lp = RESPATH + LPRES;
+                string old_lp_bak = RESPATH + LPRES + BAK;
 
                 string new_lp = RESPATH + LPRES + NEW;
 
-                string oldDmm_img = RESPATH + IMGRES;
-                string oldDmm_img_bak = RESPATH + IMGRES + BAK;
+                string old_img = RESPATH + IMGRES;
+                string old_img_bak = RESPATH + IMGRES + BAK;
 
                 string new_img = RESPATH + IMGRES + NEW;
 
-                string oldDmm_fi = RESPATH + FIRERES;
-                string oldDmm_fi_bak = RESPATH + FIRERES + BAK;
+                string old_fi = RESPATH + FIRERES;
+                string old_fi_bak = RESPATH + FIRERES + BAK;
 
                 string new_fi = RESPATH + FIRERES + NEW;
 
-                string oldDmm_fa = RESPATH + FACERES;
-                string oldDmm_fa_bak = RESPATH + FACERES + BAK;
+                string old_fa = RESPATH + FACERES;
+                string old_fa_bak = RESPATH + FACERES + BAK;
 
                 string new_fa = RESPATH + FACERES + NEW;
 
-                string oldDmm_fr = RESPATH + FACEREGRES;
-                string oldDmm_fr_bak = RESPATH + FACEREGRES + BAK;
+                string old_fr = RESPATH + FACEREGRES;
+                string old_fr_bak = RESPATH + FACEREGRES + BAK;
 
                 string new_fr = RESPATH + FACEREGRES + NEW;
 
@@ -1291,65 +1291,65 @@ namespace CALRIVEX.control.GUI.Setup
                 }
 
                 //バックアップファイルの削除
-                if (File.Exists(oldDmm_main_bak))
+                if (File.Exists(old_main_bak))
                 {
-                    File.Delete(oldDmm_main_bak);
+                    File.Delete(old_main_bak);
                 }
-                if (File.Exists(oldDmm_pb_bak))
+                if (File.Exists(old_pb_bak))
                 {
-                    File.Delete(oldDmm_pb_bak);
+                    File.Delete(old_pb_bak);
                 }
-                if (File.Exists(oldDmm_rp_bak))
+                if (File.Exists(old_rp_bak))
                 {
-                    File.Delete(oldDmm_rp_bak);
+                    File.Delete(old_rp_bak);
                 }
-                if (File.Exists(oldDmm_sp_bak))
+                if (File.Exists(old_sp_bak))
                 {
-                    File.Delete(oldDmm_sp_bak);
+                    File.Delete(old_sp_bak);
                 }
-                if (File.Exists(oldDmm_sr_bak))
+                if (File.Exists(old_sr_bak))
                 {
-                    File.Delete(oldDmm_sr_bak);
+                    File.Delete(old_sr_bak);
                 }
-                if (File.Exists(oldDmm_st_bak))
+                if (File.Exists(old_st_bak))
                 {
-                    File.Delete(oldDmm_st_bak);
+                    File.Delete(old_st_bak);
                 }
-                if (File.Exists(oldDmm_mo_bak))
+                if (File.Exists(old_mo_bak))
                 {
-                    File.Delete(oldDmm_mo_bak);
+                    File.Delete(old_mo_bak);
                 }
-                if (File.Exists(oldDmm_ar_bak))
+                if (File.Exists(old_ar_bak))
                 {
-                    File.Delete(oldDmm_ar_bak);
+                    File.Delete(old_ar_bak);
                 }
-                if (File.Exists(oldDmm_cp_bak))
+                if (File.Exists(old_cp_bak))
                 {
-                    File.Delete(oldDmm_cp_bak);
+                    File.Delete(old_cp_bak);
                 }
-                if (File.Exists(oldDmm_ip_bak))
+                if (File.Exists(old_ip_bak))
                 {
-                    File.Delete(oldDmm_ip_bak);
+                    File.Delete(old_ip_bak);
                 }
-                if (File.Exists(oldDmm_lp_bak))
+                if (File.Exists(old_lp_bak))
                 {
-                    File.Delete(oldDmm_lp_bak);
+                    File.Delete(old_lp_bak);
                 }
-                if (File.Exists(oldDmm_img_bak))
+                if (File.Exists(old_img_bak))
                 {
-                    File.Delete(oldDmm_img_bak);
+                    File.Delete(old_img_bak);
                 }
-                if (File.Exists(oldDmm_fi_bak))
+                if (File.Exists(old_fi_bak))
                 {
-                    File.Delete(oldDmm_fi_bak);
+                    File.Delete(old_fi_bak);
                 }
-                if (File.Exists(oldDmm_fa_bak))
+                if (File.Exists(old_fa_bak))
                 {
-                    File.Delete(oldDmm_fa_bak);
+                    File.Delete(old_fa_bak);
                 }
-                if (File.Exists(oldDmm_fr_bak))
+                if (File.Exists(old_fr_bak))
                 {
-                    File.Delete(oldDmm_fr_bak);
+                    File.Delete(old_fr_bak);
                 }
 
                 WebClient ws = new WebClient();
@@ -1409,51 +1409,51 @@ namespace CALRIVEX.control.GUI.Setup
                 //ファイルの入れ替え
                 //新しいファイルを旧ファイルにリネーム
                 blnSwap = true;
-                File.Move(oldDmm_main, oldDmm_main_bak);
-                File.Move(new_main, oldDmm_main);
+                File.Move(old_main, old_main_bak);
+                File.Move(new_main, old_main);
 
-                File.Move(oldDmm_pb, oldDmm_pb_bak);
-                File.Move(new_pb, oldDmm_pb);
+                File.Move(old_pb, old_pb_bak);
+                File.Move(new_pb, old_pb);
 
-                File.Move(oldDmm_rp, oldDmm_rp_bak);
-                File.Move(new_rp, oldDmm_rp);
+                File.Move(old_rp, old_rp_bak);
+                File.Move(new_rp, old_rp);
 
-                File.Move(oldDmm_sp, oldDmm_sp_bak);
-                File.Move(new_sp, oldDmm_sp);
+                File.Move(old_sp, old_sp_bak);
+                File.Move(new_sp, old_sp);
 
 
-                File.Move(oldDmm_sr, oldDmm_sr_bak);
-                File.Move(new_sr, oldDmm_sr);
+                File.Move(old_sr, old_sr_bak);
+                File.Move(new_sr, old_sr);
 
-                File.Move(oldDmm_st, oldDmm_st_bak);
-                File.Move(new_st, oldDmm_st);
+                File.Move(old_st, old_st_bak);
+                File.Move(new_st, old_st);
 
-                File.Move(oldDmm_mo, oldDmm_mo_bak);
-                File.Move(new_mo, oldDmm_mo);
+                File.Move(old_mo, old_mo_bak);
+                File.Move(new_mo, old_mo);
 
-                File.Move(oldDmm_ar, oldDmm_ar_bak);
-                File.Move(new_ar, oldDmm_ar);
+                File.Move(old_ar, old_ar_bak);
+                File.Move(new_ar, old_ar);
 
-                File.Move(oldDmm_cp, oldDmm_cp_bak);
-                File.Move(new_cp, oldDmm_cp);
+                File.Move(old_cp, old_cp_bak);
+                File.Move(new_cp, old_cp);
 
-                File.Move(oldDmm_ip, oldDmm_ip_bak);
-                File.Move(new_ip, oldDmm_ip);
+                File.Move(old_ip, old_ip_bak);
+                File.Move(new_ip, old_ip);
 
-                File.Move(oldDmm_lp, oldDmm_lp_bak);
-                File.Move(new_lp, oldDmm_lp);
+                File.Move(old_lp, old_lp_bak);
+                File.Move(new_lp, old_lp);
 
-                File.Move(oldDmm_img, oldDmm_img_bak);
-                File.Move(new_img, oldDmm_img);
+                File.Move(old_img, old_img_bak);
+                File.Move(new_img, old_img);
 
-                File.Move(oldDmm_fi, oldDmm_fi_bak);
-                File.Move(new_fi, oldDmm_fi);
+                File.Move(old_fi, old_fi_bak);
+                File.Move(new_fi, old_fi);
 
-                File.Move(oldDmm_fa, oldDmm_fa_bak);
-                File.Move(new_fa, oldDmm_fa);
+                File.Move(old_fa, old_fa_bak);
+                File.Move(new_fa, old_fa);
 
-                File.Move(oldDmm_fr, oldDmm_fr_bak);
-                File.Move(new_fr, oldDmm_fr);
+                File.Move(old_fr, old_fr_bak);
+                File.Move(new_fr, old_fr);
 
 
                 //ダウンロードラベルを表示する
