@@ -402,20 +402,20 @@ namespace CALRIVEX.control.GUI.Setup
         /// <param name="e"></param>
         private void cmb_Starttab_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ComboBox temp = sender as ComboBox;
-            if (temp == null)
+            ComboBox cmb = sender as ComboBox;
+            if (cmb == null)
             {
                 return;
             }
 
             // 比較
-            if ((!m_blnChgStartMonitorFlg) && (m_intChgBeforeStartMonitor != temp.SelectedIndex))
+            if ((!m_blnChgStartMonitorFlg) && (m_intChgBeforeStartMonitor != cmb.SelectedIndex))
             {
                 m_blnChgStartMonitorFlg = true;
             }
 
             // 状態変化しているけど、フラグを変更する場合はフラグを倒す
-            else if ((m_blnChgStartMonitorFlg) && (m_intChgBeforeStartMonitor == temp.SelectedIndex))
+            else if ((m_blnChgStartMonitorFlg) && (m_intChgBeforeStartMonitor == cmb.SelectedIndex))
             {
                 m_blnChgStartMonitorFlg = false;
             }
