@@ -627,7 +627,7 @@ namespace CALRIVEX.control.GUI.Setup
             }
 
             // int型へ変換
-            if (int.TryParse(txtPlaybackPreTime.Text, out nPtime))
+            if (int.TryParse(strNum, out nPtime))
             {
                 if (nPtime < _PlaybackPreTimeMinValue)
                 {
@@ -650,7 +650,7 @@ namespace CALRIVEX.control.GUI.Setup
             txtPlaybackPreTime.CaretIndex = nCaret;
 
             // 変更管理フラグ
-            if (!string.IsNullOrEmpty(txttimes.Text))
+            if (!string.IsNullOrEmpty(txtPlaybackPreTime.Text))
             {
                 if (_blnChgPlaybackPreTimeFlg == false)
                 {

@@ -96,11 +96,11 @@ namespace CALRIVEX.control.GUI.Setup
                     return path;
                 }
 
-                string dirPath = path.Remove(path.Length - 1);
+                string dirPath = path == pathRoot ? path : path.Remove(path.Length - 1);
                 DirectoryInfo currentDirectory = new DirectoryInfo(dirPath);
                 DirectorySecurity cDirSec = currentDirectory.GetAccessControl();
 
-                NTAccount currentUser = (NTAccount)cDirSec.GetOwner(typeof(NTAccount));
+                NTAccount currentUser = (NTAccount)WindowsIdentity.GetCurrent().User.Translate(typeof(NTAccount));
 
                 AuthorizationRuleCollection cExplicitUserRules =
                     cDirSec.GetAccessRules(true, true, typeof(NTAccount));

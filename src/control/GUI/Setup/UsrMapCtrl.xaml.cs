@@ -458,22 +458,22 @@ namespace CALRIVEX.control.GUI.Setup
         }
 
         /// <summary>
-        /// フォーカスが外れたときの未入力チェック
+        /// フォーカスが外れたときの未入力・範囲外チェック
         /// </summary>
         private void txtwidth_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (string.IsNullOrEmpty(this.txtwidth.Text))
+            if (string.IsNullOrEmpty(this.txtwidth.Text) || int.Parse(this.txtwidth.Text) < 16)
             {
                 this.txtwidth.Text = this.ChgBeforeWidthSize.ToString();
             }
         }
 
         /// <summary>
-        /// フォーカスが外れたときの未入力チェック
+        /// フォーカスが外れたときの未入力・範囲外チェック
         /// </summary>
         private void txtHeight_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (string.IsNullOrEmpty(this.txtHeight.Text))
+            if (string.IsNullOrEmpty(this.txtHeight.Text) || int.Parse(this.txtHeight.Text) < 16)
             {
                 this.txtHeight.Text = this.ChgBeforeHeightSize.ToString();
             }

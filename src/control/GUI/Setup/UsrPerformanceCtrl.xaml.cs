@@ -1359,7 +1359,7 @@ namespace CALRIVEX.control.GUI.Setup
             if (_blnChgH264StreamSplit16Flg == true)
             {
                 this.cmbH264_Split16.SelectedIndex = ChgBeforeH264StreamSplit16;  // viewとみなされるV値を操作
-                _blnChgH264StreamSplit1Flg = false;
+                _blnChgH264StreamSplit16Flg = false;
             }
 
             if (_blnChgDispModeFlg == true)

@@ -1146,6 +1146,7 @@ namespace CALRIVEX.control.GUI.Setup
         private void btnDownload_Click(object sender, RoutedEventArgs e)
         {
             bool blnSwap = false;   //ファイル入れ替え中
+            WebClient ws = null;
 
             try
             {
@@ -1352,7 +1353,7 @@ namespace CALRIVEX.control.GUI.Setup
                     File.Delete(old_fr_bak);
                 }
 
-                WebClient ws = new WebClient();
+                ws = new WebClient();
                 ws.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 
                 string path = FTP + svPath + FTPPATH + MAINRES;
@@ -1485,6 +1486,13 @@ namespace CALRIVEX.control.GUI.Setup
                 msgDialog messageBox = new msgDialog(iconSelect.Error, null, btnDownload.Content.ToString(), null, Properties.Resources.msg3126);
                 messageBox.Owner = Window.GetWindow(this);
                 messageBox.ShowDialog();
+            }
+            finally
+            {
+                if (ws != null)
+                {
+                    ws.Dispose();
+                }
             }
         }
     }
